@@ -1,0 +1,9 @@
+namespace EVRILIX.Zip.Zip.Compression {
+	/// <summary>
+	/// Pending buffer with a fixed capacity of 65536 (2^16).
+	/// </summary>
+	public class DeflaterPending : PendingBuffer {
+		public DeflaterPending() : base(65536) {
+		}
+	}
+}
