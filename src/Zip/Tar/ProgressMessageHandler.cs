@@ -1,3 +1,4 @@
+using ICSharpCode.SharpZipLib.Tar;
 namespace EVRILIX.Zip.Tar
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using ICSharpCode.SharpZipLib;
 
 namespace EVRILIX.Zip.Tar
 {

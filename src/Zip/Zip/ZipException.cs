@@ -1,3 +1,4 @@
+using ICSharpCode.SharpZipLib;
 namespace EVRILIX.Zip.Zip
 {
     /// <summary>

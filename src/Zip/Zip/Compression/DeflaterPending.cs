@@ -1,3 +1,4 @@
+using ICSharpCode.SharpZipLib.Zip.Compression;
 namespace EVRILIX.Zip.Zip.Compression {
 	/// <summary>
 	/// Pending buffer with a fixed capacity of 65536 (2^16).
