@@ -151,8 +151,9 @@ namespace EVRILIX.Support
 		/// </summary>
 		private void btnStop_Click(object sender, System.EventArgs e)
 		{
-			// Set before aborting so the worker's catch skips updating a form that is closing.
-			sendState = -2;
+			// Set before aborting so the worker's catch skips updating a form that is closing; a
+			// send that has succeeded keeps its state.
+			if (sendState != 1) sendState = -2;
 			while (thread.IsAlive)
 			{
 				thread.Abort();

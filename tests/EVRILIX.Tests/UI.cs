@@ -1,0 +1,71 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+// Forms share one display and one message loop per thread, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EVRILIX.Tests
+{
+    /// <summary>
+    /// Drives modal dialogs: a timer started before the blocking call finds the dialog by name
+    /// once it shows and acts on it, as a user would.
+    /// </summary>
+    static class UI
+    {
+        public static void OnDialog(string formName, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Find(formName);
+                if (form == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                try
+                {
+                    act(form);
+                }
+                catch (Exception)
+                {
+                    // A failed step closes the dialog so the test ends instead of hanging.
+                    form.Close();
+                    throw;
+                }
+            };
+            timer.Start();
+        }
+
+        public static Form Find(string formName)
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form.Name == formName && form.Visible)
+                    return form;
+            return null;
+        }
+
+        public static T Get<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        public static void Click(Control parent, string name)
+        {
+            Get<Button>(parent, name).PerformClick();
+        }
+
+        /// <summary>
+        /// Lets queued messages and timers run for a while.
+        /// </summary>
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+    }
+}
