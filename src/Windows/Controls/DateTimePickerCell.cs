@@ -23,9 +23,10 @@ namespace EVRILIX.Windows.Controls
     /// <param name="dataGridViewCellStyle">Cells style</param>
     public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
     {
-      // The base call runs first; the picker value below then replaces whatever it set.
-      base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+      // No base call: Mono's DataGridViewTextBoxCell puts its own text box in the picker's place,
+      // so the picker is joined to the grid here.
       DateTimePickerEditingControl ctl = DataGridView.EditingControl as DateTimePickerEditingControl;
+      ctl.EditingControlDataGridView = DataGridView;
       DataGridViewColumn col = DataGridView.Columns[ColumnIndex];
       // Only cells in a DateTimePickerColumn get a date; other columns keep the base
       // initialization.

@@ -20,10 +20,15 @@ namespace EVRILIX.Windows.DataGrid.Cells {
 
         /// <summary>
         /// Starts the masked box with this cell's mask and value; an empty cell starts it empty.
+        /// There is no base call: Mono's DataGridViewTextBoxCell would put its own text box in the
+        /// masked box's place.
         /// </summary>
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle) {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             MaskedTextBoxEditingControl ctl = DataGridView.EditingControl as MaskedTextBoxEditingControl;
+            // Set first: the box tells this grid of every text change.
+            ctl.EditingControlDataGridView = DataGridView;
+            ctl.EditingControlRowIndex = rowIndex;
+            ctl.ApplyCellStyleToEditingControl(dataGridViewCellStyle);
             ctl.Mask = mask;
             object value = GetValue(rowIndex);
             ctl.Text = value == null || value == DBNull.Value ? "" : value.ToString();
