@@ -138,6 +138,9 @@ namespace EVRILIX.Support
 			thread = new Thread(new ThreadStart(SendThread));
 			thread.ApartmentState = ApartmentState.STA;
 			sendState = 0;
+			// The worker reports through Invoke, which needs the window handle before the dialog
+			// shows.
+			CreateHandle();
 			thread.Start();
 			this.ShowDialog();
 			// True only when the last recorded state is a successful send; the dialog blocks until

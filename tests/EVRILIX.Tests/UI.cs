@@ -13,13 +13,13 @@ namespace EVRILIX.Tests
     /// </summary>
     static class UI
     {
-        public static void OnDialog(string formName, Action<Form> act)
+        public static void OnDialog(string formName, Action<Form> act, Func<Form, bool> ready = null)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 Form form = Find(formName);
-                if (form == null)
+                if (form == null || (ready != null && !ready(form)))
                     return;
                 timer.Stop();
                 timer.Dispose();
@@ -58,6 +58,20 @@ namespace EVRILIX.Tests
         /// <summary>
         /// Lets queued messages and timers run for a while.
         /// </summary>
+        /// <summary>
+        /// The folder of the repository's stand-ins, found above the test assembly.
+        /// </summary>
+        public static string Stubs
+        {
+            get
+            {
+                var dir = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir.FullName, "stubs")))
+                    dir = dir.Parent;
+                return System.IO.Path.Combine(dir.FullName, "stubs");
+            }
+        }
+
         public static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
