@@ -160,7 +160,7 @@ namespace EVRILIX.Windows.Controls.TaskBar
                     sf.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
                 }
                 e.Graphics.FillRectangle(back, header);
-                e.Graphics.DrawString(this.Text, systemSettings.Header.Font, text, header, sf);
+                e.Graphics.DrawString(this.Text, systemSettings.Header.Font, text, Rectangle.Inflate(header, -6, 0), sf);
             }
         }
     }
