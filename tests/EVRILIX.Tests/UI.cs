@@ -13,6 +13,13 @@ namespace EVRILIX.Tests
     /// </summary>
     static class UI
     {
+        static UI()
+        {
+            // A failed step inside a dialog then ends the blocking call with its exception,
+            // instead of Mono's exception dialog, which nobody would close.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException, false);
+        }
+
         public static void OnDialog(string formName, Action<Form> act, Func<Form, bool> ready = null)
         {
             var timer = new Timer { Interval = 100 };
@@ -29,8 +36,9 @@ namespace EVRILIX.Tests
                 }
                 catch (Exception)
                 {
-                    // A failed step closes the dialog so the test ends instead of hanging.
+                    // The dialog goes, so that no later test finds it.
                     form.Close();
+                    form.Dispose();
                     throw;
                 }
             };

@@ -59,8 +59,7 @@ namespace EVRILIX.Windows.Controls.TaskBar
             set { this.taskpane = value; }
         }
 
-        [Browsable(false)]
-        public int HeaderHeight
+        private int HeaderHeight
         {
             get { return this.systemSettings.Header.Height; }
         }
