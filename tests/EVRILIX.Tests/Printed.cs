@@ -33,8 +33,14 @@ namespace EVRILIX.Tests
             return Directory.Exists(Folder) ? Directory.GetFiles(Folder) : new string[0];
         }
 
+        /// <summary>
+        /// Waits for earlier jobs to leave the queue, then empties the folder.
+        /// </summary>
         public static void Clear()
         {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (Run("lpstat", "-o PDF") != "" && DateTime.Now < end)
+                Thread.Sleep(200);
             foreach (string file in Files())
                 File.Delete(file);
         }
