@@ -85,9 +85,7 @@ namespace EVRILIX.Globalization {
         public static int WeekNo(DateTime date) {
             long Y, M, D, W;
             PersianDateDetail(date, out Y, out M, out D, out W);
-            int firstColumn = MonthFirstDay(Y, 1) - 1;
-            int dayOfYear = (int)(date.Date - FromPersianDate(Y, 1, 1)).TotalDays;
-            return (dayOfYear + firstColumn) / 7 + 1;
+            return (calendar.GetDayOfYear(date) - 1 + MonthFirstDay(Y, 1) - 1) / 7 + 1;
         }
 
         public static DateTime AddMonths(DateTime date, int months) => calendar.AddMonths(date, months);
