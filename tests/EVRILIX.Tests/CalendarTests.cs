@@ -39,11 +39,6 @@ namespace EVRILIX.Tests
         Control Panel => calendar.Controls.Find("pnlCal", true)[0];
         string Title => calendar.Controls.Find("lblMonth", true)[0].Text;
 
-        static void Raise(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-        }
-
         /// <summary>
         /// Cell n of the grid (1 = top right, 42 = bottom left), as the user's mouse finds it.
         /// </summary>
@@ -56,13 +51,13 @@ namespace EVRILIX.Tests
         void ClickCell(int cell)
         {
             Point p = CellCentre(cell);
-            Raise(Panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-            Raise(Panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            UI.Raise(Panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            UI.Raise(Panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
         }
 
         void Press(Keys key)
         {
-            Raise(calendar.Controls.Find("Box", true)[0], "OnKeyDown", new KeyEventArgs(key));
+            UI.Raise(calendar.Controls.Find("Box", true)[0], "OnKeyDown", new KeyEventArgs(key));
         }
 
         /// <summary>
@@ -260,12 +255,12 @@ namespace EVRILIX.Tests
             Assert.Equal("3", button.Text);
             Assert.Equal(ScrollBarArrowButtonState.LeftNormal, State(button));
 
-            Raise(button, "OnMouseEnter", EventArgs.Empty);
+            UI.Raise(button, "OnMouseEnter", EventArgs.Empty);
             Assert.Equal(ScrollBarArrowButtonState.LeftHot, State(button));
-            Raise(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            UI.Raise(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             Assert.Equal(ScrollBarArrowButtonState.LeftPressed, State(button));
-            Raise(button, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
-            Raise(button, "OnMouseLeave", EventArgs.Empty);
+            UI.Raise(button, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            UI.Raise(button, "OnMouseLeave", EventArgs.Empty);
             Assert.Equal(ScrollBarArrowButtonState.LeftNormal, State(button));
 
             button.ArrowDirection = ArrowDirection.Up;

@@ -176,7 +176,7 @@ namespace EVRILIX.Tests
                     // Mono's colour dialog: a click on one of its base colour swatches.
                     Control swatch = colors.Controls.Cast<Control>().First(c => c.GetType().Name == "BaseColorControl").Controls[1];
                     picked = (Color)swatch.GetType().GetField("internalcolor", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(swatch);
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(swatch, new object[] { EventArgs.Empty });
+                    UI.Raise(swatch, "OnClick", EventArgs.Empty);
                     colors.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
                     UI.OnDialog("FontDialogForm", again => UI.Click(again, "btnOK"));
                 });

@@ -107,13 +107,8 @@ namespace EVRILIX.Tests
         static bool Refused(NumEditBox box, char key)
         {
             var e = new KeyPressEventArgs(key);
-            typeof(TextBox).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { e });
+            UI.Raise(box, "OnKeyPress", e);
             return e.Handled;
-        }
-
-        static void Leave(NumEditBox box)
-        {
-            typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
         }
 
         [Theory]
@@ -162,16 +157,16 @@ namespace EVRILIX.Tests
             box.Text = "-";
             Assert.Equal("-", box.Text);
             Assert.Null(box.GetValue());
-            Leave(box);
+            UI.Raise(box, "OnLeave", EventArgs.Empty);
             Assert.Equal("", box.Text);
             Assert.Null(box.GetValue());
 
             box.Text = "-0.00";
-            Leave(box);
+            UI.Raise(box, "OnLeave", EventArgs.Empty);
             Assert.Equal("0", box.Text);
 
             box.Text = "3.5";
-            Leave(box);
+            UI.Raise(box, "OnLeave", EventArgs.Empty);
             Assert.Equal("3.5", box.Text);
         }
 

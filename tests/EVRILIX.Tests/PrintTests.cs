@@ -193,6 +193,11 @@ namespace EVRILIX.Tests
             return new DataGridPrint { TableStyles = style, DataView = table.DefaultView, RTL = rtl, Font = new Font("DejaVu Sans", 8) };
         }
 
+        static EVRILIX.Windows.Dialogs.PrintDialog Printer(DataGridPrint print)
+        {
+            return (EVRILIX.Windows.Dialogs.PrintDialog)typeof(DataGridPrint).GetField("printDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(print);
+        }
+
         static List<DataGridCell> Cells(DataGridPrint print, string field)
         {
             var cells = (DataGridCellCollection)typeof(DataGridPrint).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(print);
@@ -225,8 +230,7 @@ namespace EVRILIX.Tests
             List<List<DataGridCell>[]> pages = PrintGrid(print, "[##]");
 
             Assert.InRange(pages.Count, 2, 6);
-            var printer = (EVRILIX.Windows.Dialogs.PrintDialog)typeof(DataGridPrint).GetField("printDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(print);
-            Assert.Equal(pages.Count, printer.TotalPageNo);
+            Assert.Equal(pages.Count, Printer(print).TotalPageNo);
             Assert.Equal(pages.Count, Printed.PageCount());
             var rows = new List<string[]>();
             float rowsTop = pages[0][0][0].Y2;
@@ -260,7 +264,7 @@ namespace EVRILIX.Tests
             Assert.Equal(100f, pages[0][0][0].X1);
             Assert.Equal(new[] { "1", "N1", "1,001.50", "2", "N2", "1,002.50", "3", "N3", "1,003.50" }, pages[0][1].Select(c => c.Text));
             Assert.Equal(StringAlignment.Far, pages[0][1][2].StringFormat.Alignment);
-            Assert.Equal(0, ((EVRILIX.Windows.Dialogs.PrintDialog)typeof(DataGridPrint).GetField("printDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(print)).TotalPageNo);
+            Assert.Equal(0, Printer(print).TotalPageNo);
         }
 
         [Fact]

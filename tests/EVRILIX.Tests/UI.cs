@@ -58,6 +58,14 @@ namespace EVRILIX.Tests
             return (T)parent.Controls.Find(name, true)[0];
         }
 
+        /// <summary>
+        /// Calls a control's protected On... method, as the user's mouse or keys would.
+        /// </summary>
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { e });
+        }
+
         public static void Click(Control parent, string name)
         {
             Get<Button>(parent, name).PerformClick();
