@@ -134,22 +134,22 @@ namespace EVRILIX.Globalization {
             FDTP.DateTimeFormat.LongDatePattern = "dddd dd MMMM yyyy";
             // Day-name arrays are indexed by DayOfWeek, starting at Sunday.
             FDTP.DateTimeFormat.AbbreviatedDayNames = new string[] {
-                "ش",
                 "ي",
                 "د",
                 "س",
                 "چ",
                 "پ",
-                "ج"
+                "ج",
+                "ش"
             };
             FDTP.DateTimeFormat.DayNames = new string[] {
-                "شنبه",
                 "يكشنبه",
                 "دوشنبه",
                 "سه‌شنبه",
                 "چهارشنبه",
                 "پنجشنبه",
                 "جمعه",
+                "شنبه",
             };
             // The format needs 13 month names; the thirteenth is a filler entry for calendars with
             // a 13th month.
@@ -168,6 +168,8 @@ namespace EVRILIX.Globalization {
                 "اسفند",
                 "ماه"
             };
+            // "dd MMMM" takes the genitive month names.
+            FDTP.DateTimeFormat.MonthGenitiveNames = FDTP.DateTimeFormat.MonthNames;
             // Saturday is the first day of the week for this culture.
             FDTP.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
             return FDTP;

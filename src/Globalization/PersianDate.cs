@@ -17,7 +17,7 @@ namespace EVRILIX.Globalization {
             "مهر", "آبان", "آذر", "دي", "بهمن", "اسفند" };
 
         /// <summary>
-        /// Weekday 0 is Saturday and 6 is Friday.
+        /// The weekday is in DayOfWeek numbering: 0 is Sunday and 6 is Saturday.
         /// </summary>
         public static void PersianDateDetail(DateTime date, out long year, out long month, out long day, out long weekDay) {
             calendar.PersianDateDetail(date, out year, out month, out day, out weekDay);
@@ -50,7 +50,7 @@ namespace EVRILIX.Globalization {
             string longDate2 = string.Format("{0:00} {1} {2:0000}", D, MonthName(M), Y);
             switch(dateType) {
                 case DateType.LongDate:
-                return WeekDayName((int)W + 1) + " " + longDate2;
+                return WeekDayName(SaturdayFirst(W)) + " " + longDate2;
                 case DateType.LongDate2:
                 return longDate2;
                 default:
@@ -71,8 +71,13 @@ namespace EVRILIX.Globalization {
         public static int MonthFirstDay(long year, long month) {
             long Y, M, D, W;
             PersianDateDetail(FromPersianDate(year, month, 1), out Y, out M, out D, out W);
-            return (int)W + 1;
+            return SaturdayFirst(W);
         }
+
+        /// <summary>
+        /// Turns a DayOfWeek number into 1 (Saturday) ... 7 (Friday).
+        /// </summary>
+        private static int SaturdayFirst(long dayOfWeek) => (int)(dayOfWeek + 1) % 7 + 1;
 
         /// <summary>
         /// The length of the month, which is also its last day.

@@ -209,7 +209,8 @@ namespace EVRILIX.Globalization {
         }
 
         /// <summary>
-        /// Splits a DateTime into solar year, month, day and a 0..6 weekday. The time of day is
+        /// Splits a DateTime into solar year, month, day and a weekday in DayOfWeek numbering
+        /// (Sunday 0 ... Saturday 6). The time of day is
         /// dropped by flooring the OA date. If the shifted day number is not positive, all outputs
         /// stay 0.
         /// </summary>
@@ -228,7 +229,7 @@ namespace EVRILIX.Globalization {
             entry = ((long)Math.Floor(TD.ToOADate())) + 422504;
             if(entry > 0) {
                 // Matches DayOfWeek numbering, since GetDayOfWeek casts this value directly.
-                DOW = (entry + 2) % 7;
+                DOW = (entry + 1) % 7;
                 Y = 122;
                 q = entry / Dc;
                 D = entry % Dc;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using EVRILIX.Globalization;
 using Xunit;
 
@@ -29,8 +30,10 @@ namespace EVRILIX.Tests
                 long y, m, d, w;
                 calendar.PersianDateDetail(day, out y, out m, out d, out w);
                 Assert.Equal(day, calendar.FromPersianDate(y, m, d));
-                Assert.Equal(((int)day.DayOfWeek + 1) % 7, w);
+                Assert.Equal((int)day.DayOfWeek, w);
+                Assert.Equal(day.DayOfWeek, calendar.GetDayOfWeek(day));
             }
+            Assert.Equal(1, calendar.GetWeekOfYear(new DateTime(2026, 3, 27), CalendarWeekRule.FirstDay, DayOfWeek.Saturday));
         }
 
         [Fact]
@@ -73,7 +76,8 @@ namespace EVRILIX.Tests
             calendar.PersianDateDetail(DateTime.Now, out y, out m, out d, out w);
 
             Assert.Equal(string.Format("{0:0000}/{1:00}/{2:00}", y, m, d), shortDate);
-            Assert.Equal(PersianDate.WeekDayName((int)w + 1) + " " + longDate2, longDate);
+            // WeekDayName counts from 1 for Saturday.
+            Assert.Equal(PersianDate.WeekDayName(((int)DateTime.Now.DayOfWeek + 1) % 7 + 1) + " " + longDate2, longDate);
             Assert.StartsWith(string.Format("{0:00} ", d), longDate2);
             Assert.EndsWith(PersianDate.MonthName(m) + " " + y, longDate2);
         }
