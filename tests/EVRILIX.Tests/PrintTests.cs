@@ -134,12 +134,13 @@ namespace EVRILIX.Tests
         }
 
         [Fact]
-        public void PreviewRunsTheCallersPagesAndPrintsNothing()
+        public void PreviewPrintsNothingAndAPrintAfterItReachesThePrinter()
         {
             var dialog = new EVRILIX.Windows.Dialogs.PrintDialog();
             int pages = 0;
             string previewTitle = null;
-            dialog.PrintPage += (s, e) => e.HasMorePages = ++pages < 2;
+            int filesAfterPreview = -1;
+            dialog.PrintPage += (s, e) => e.HasMorePages = ++pages % 2 == 1;
             UI.OnDialog("PrintDialogForm", form =>
             {
                 UI.OnDialog("printPreviewDialog1", preview =>
@@ -147,17 +148,22 @@ namespace EVRILIX.Tests
                     previewTitle = preview.Text;
                     UI.Pump(1500);
                     preview.Close();
-                    UI.OnDialog("PrintDialogForm", again => UI.Click(again, "btnCancel"));
+                    UI.OnDialog("PrintDialogForm", again =>
+                    {
+                        UI.Pump(2000);
+                        filesAfterPreview = Printed.Files().Length;
+                        UI.Click(again, "btnPrint");
+                    });
                 });
                 UI.Click(form, "btnPreview");
             });
 
-            Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+            Assert.Equal(DialogResult.OK, dialog.ShowDialog());
 
             Assert.Equal("پيش نمايش", previewTitle);
-            Assert.Equal(2, pages);
-            UI.Pump(2000);
-            Assert.Empty(Printed.Files());
+            Assert.Equal(0, filesAfterPreview);
+            Assert.Equal(4, pages);
+            Assert.Equal(2, Printed.PageCount());
         }
 
         [Fact]

@@ -698,7 +698,10 @@ namespace EVRILIX.Windows.Dialogs
 				MessageBoxFarsi.Show("هيچ چاپگري برروي سيستم نصب نشده است!\nامكان پيش نمايش وجود ندارد.", "اخطار", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			else{
 				SetParametr();
+				// Mono's preview leaves its own controller on the document, so a later Print() would reach no printer.
+				PrintController controller = printDocument.PrintController;
 				printPreviewDialog1.ShowDialog();
+				printDocument.PrintController = controller;
 			}
         }
 
