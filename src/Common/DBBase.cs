@@ -113,7 +113,8 @@ namespace EVRILIX.Common
 			}
 			else
 			{				
-				return "'" + text.Split('\'', '"')[0] + "'";
+				// A quote inside the text is doubled, so the whole text stays one SQL literal.
+				return "'" + text.Replace("'", "''") + "'";
 			}
 		}
 		
@@ -127,13 +128,14 @@ namespace EVRILIX.Common
 			}
 			else
 			{
-				return n.ToString();
+				return Convert(n.Value);
 			}
 		}
 		
 		protected string Convert(double n)
 		{			
-			return n.ToString();
+			// SQL takes a dot as the decimal separator, whatever the thread culture.
+			return n.ToString(CultureInfo.InvariantCulture);
 		}
 		
 		protected string Convert(float? n)
@@ -144,13 +146,13 @@ namespace EVRILIX.Common
 			}
 			else
 			{
-				return n.ToString();
+				return Convert(n.Value);
 			}
 		}
 		
 		protected string Convert(float n)
 		{			
-			return n.ToString();
+			return n.ToString(CultureInfo.InvariantCulture);
 		}
 		
 		protected string Convert(decimal? n)
@@ -161,13 +163,13 @@ namespace EVRILIX.Common
 			}
 			else
 			{
-				return n.ToString();
+				return Convert(n.Value);
 			}
 		}
 		
 		protected string Convert(decimal n)
 		{			
-			return n.ToString();
+			return n.ToString(CultureInfo.InvariantCulture);
 		}
 		
 		protected string Convert(short? n)
@@ -255,11 +257,11 @@ namespace EVRILIX.Common
 		{			
 			if(a == true)
 			{
-				return "true";
+				return "1";
 			}
 			else
 			{
-				return "false";
+				return "0";
 			}
 		}
 		
@@ -359,7 +361,7 @@ namespace EVRILIX.Common
 			// The first three row columns are never passed on. Columns from index 3 onward map in
 			// order to parameters, so a six-column row needs a three-parameter Insert or Update.
 			// Delete takes only the ItemID column.
-			Type[] types = new Type[dr.ItemArray.Length-3];
+			Type[] types = new Type[Math.Max(dr.ItemArray.Length-3, 0)];
 			int i, j=0;
 			if(methodName == "Delete")
 			{
@@ -387,7 +389,8 @@ namespace EVRILIX.Common
 			}
 				
 			j=0;
-			for(i=3;i<dr.ItemArray.Length;i++)
+			// Delete starts at column 0, so a row of only the key columns still hands on its ItemID.
+			for(i=(methodName == "Delete" ? 0 : 3);i<dr.ItemArray.Length;i++)
 			{
 				if(methodName == "Delete")
 				{
@@ -399,9 +402,10 @@ namespace EVRILIX.Common
 				{
 					args[j] = dr[i];
 				}
-				else
+				else if(dr.Table.Columns[i].DefaultValue != DBNull.Value)
 				{
-					dr[i] = dr.Table.Columns[i].DefaultValue;
+					// A null column hands on the column's default; the caller's row is not changed.
+					args[j] = dr.Table.Columns[i].DefaultValue;
 				}
 				j++;
 			}

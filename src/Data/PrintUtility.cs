@@ -166,7 +166,11 @@ namespace EVRILIX.Data
 
         void printDialog_EndPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-               
+            // The header cells' bold fonts were made for this job alone.
+            for (int i = 0; i < headerCell.Count; i++)
+            {
+                headerCell[i].Font.Dispose();
+            }
         }
 
        
@@ -256,6 +260,7 @@ namespace EVRILIX.Data
             int TabelstyleCols = tableStyle.GridColumnStyles.Count;
             float maxHeaderHeight = 0;
             StringFormat sf = GetStringFormat();
+            Font headerFont = GetHeaderFont();
 
             //find larger column HeaderHeigth
             for (int i = 0; i < TabelstyleCols; i++)
@@ -264,13 +269,15 @@ namespace EVRILIX.Data
                 // zero high.
                 if (tableStyle.GridColumnStyles[i].HeaderText != null)
                 {
-                    float h = GetTextHeight(g, GetHeaderFont(), tableStyle.GridColumnStyles[i].HeaderText, sf, ColumnWidth[i]);
+                    float h = GetTextHeight(g, headerFont, tableStyle.GridColumnStyles[i].HeaderText, sf, ColumnWidth[i]);
                     if (h > maxHeaderHeight)
                     {
                         maxHeaderHeight = h;
                     }
                 }
             }
+            headerFont.Dispose();
+            sf.Dispose();
 
             //create printable Header cell for each column
             if (rtl == RightToLeft.Yes)
@@ -322,9 +329,9 @@ namespace EVRILIX.Data
             dcc = new DataGridCellCollection();
 
             // The strict less-than means a row exactly as tall as the space left goes to the next
-            // page. A single row taller than the whole area is never placed, so the same start row
-            // is returned every time.
-            while (height + maxCellHeight < h)
+            // page. A row taller than the whole area still takes a page of its own, so every page
+            // moves on.
+            while (height + maxCellHeight < h || height == 0)
             {
                 float xPos = x;
             
@@ -362,8 +369,7 @@ namespace EVRILIX.Data
 
         /// <summary>
         /// Repeats the fitting rule of CreateDataGridCell without building cells, so the count
-        /// matches the pages that are actually printed. With a row too tall for the area it never
-        /// reaches the end of the data.
+        /// matches the pages that are actually printed.
         /// </summary>
         private int PageCount(Graphics g, float x, float y, float h)
         {
@@ -378,7 +384,7 @@ namespace EVRILIX.Data
                 float height = 0;
                 float maxCellHeight = GetMaxCellHeight(g, currentRow);
 
-                while (height + maxCellHeight < h)
+                while (height + maxCellHeight < h || height == 0)
                 {
                     height += maxCellHeight;
                     currentRow++;
@@ -451,6 +457,7 @@ namespace EVRILIX.Data
                     maxCellHeight = h;
                 }
             }
+            sf.Dispose();
             return maxCellHeight;
         }
 
@@ -485,7 +492,7 @@ namespace EVRILIX.Data
         
         private Font GetHeaderFont() 
         {
-            // A new bold Font is created on every call and is not disposed here.
+            // A new bold Font is created on every call; the caller disposes of it.
             return new Font(font.FontFamily, font.Size,FontStyle.Bold);
         }
 
@@ -508,7 +515,6 @@ namespace EVRILIX.Data
 
         private void DrawCell(Graphics g, DataGridCell cell)
         {
-            // Brushes and the pen are created for each cell and are not disposed here.
             Brush backBrush = new SolidBrush(cell.BackColor);
             Brush foreBrush = new SolidBrush(cell.ForeColor);
             Pen borderPen = new Pen(cell.BorderColor);
@@ -518,6 +524,9 @@ namespace EVRILIX.Data
             g.DrawLine(borderPen, cell.X1, cell.Y1,cell.X1, cell.Y2);
             g.DrawLine(borderPen, cell.X2, cell.Y1, cell.X2, cell.Y2);
             g.DrawString(cell.Text, cell.Font, foreBrush, cell.rect, cell.StringFormat);
+            backBrush.Dispose();
+            foreBrush.Dispose();
+            borderPen.Dispose();
         }
 
         #endregion
@@ -594,6 +603,9 @@ namespace EVRILIX.Data
             g.DrawLine(borderPen, X1, Y1, X1, Y2);
             g.DrawLine(borderPen, X2, Y1, X2, Y2);
             g.DrawString(Text, Font, foreBrush, rect, StringFormat);
+            backBrush.Dispose();
+            foreBrush.Dispose();
+            borderPen.Dispose();
         }
         public float X1 { get { return rect.X; } }
         public float X2 { get { return rect.X + rect.Width; } }

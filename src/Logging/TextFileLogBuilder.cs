@@ -83,8 +83,8 @@ namespace EVRILIX.Logging
 			byte[] buf = encoding.GetBytes(str);
 			ms.Write(buf, 0, buf.Length);
 
-			// The file body goes between the schema and the closing root tag. Opening with
-			// FileMode.Open throws if nothing has been logged yet.
+			// The file body goes between the schema and the closing root tag. If nothing has been
+			// logged yet, an empty file is made and the list has no events.
 			CopyFileToMemory(ms);
 
 			str = "</NewDataSet>";
@@ -153,7 +153,7 @@ namespace EVRILIX.Logging
 		private void CopyFileToMemory(MemoryStream ms)
 		{
 			IsolatedStorageFile isf = IsolatedStorageFile.GetStore(scope, null, null);
-			var isfs = new IsolatedStorageFileStream(filename, FileMode.Open, isf);
+			var isfs = new IsolatedStorageFileStream(filename, FileMode.OpenOrCreate, isf);
 			var buf = new byte[1024];
 			int readcount = isfs.Read(buf, 0, 1024);
 			while (readcount > 0)

@@ -143,6 +143,8 @@ namespace EVRILIX.Support
 			CreateHandle();
 			thread.Start();
 			this.ShowDialog();
+			// A dialog closed by its title bar's close box ends the worker as the stop button does.
+			btnStop_Click(this, EventArgs.Empty);
 			// True only when the last recorded state is a successful send; the dialog blocks until
 			// it closes.
 			return (sendState == 1);
@@ -225,11 +227,14 @@ namespace EVRILIX.Support
 				HttpWebResponse rsp = (HttpWebResponse)req.GetResponse();
 				Stream strm = rsp.GetResponseStream(); // get back binary data
 				// Only an HTML answer is kept; it overwrites the same file in the startup folder
-				// and opens with the default shell handler.
+				// and opens with the default shell handler. The mark of the web opens it in the
+				// Internet zone, not the local machine zone.
 				if (rsp.ContentType.StartsWith("text/html"))
 				{
 					string fileName = Application.StartupPath + "\\SendTemp.htm" ;
 					Stream strmToFile = File.Create(fileName);
+					byte[] mark = Encoding.ASCII.GetBytes("<!-- saved from url=(0014)about:internet -->\r\n");
+					strmToFile.Write(mark, 0, mark.Length);
 
 					byte[] buffer = new byte[1024];
 					int read = -1;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
-using System.IO;
+using System.Globalization;
 using System.Linq;
 using EVRILIX.Common;
 using EVRILIX.Data.Styles;
@@ -38,6 +38,8 @@ namespace EVRILIX.Tests
                     case DateTime d: return Convert(d);
                     case string s: return Convert(s);
                     case bool b: return Convert(b);
+                    case double d: return Convert(d);
+                    case decimal m: return Convert((decimal?)m);
                     case byte[] buffer: return Convert(buffer);
                     default: return Convert((int)value);
                 }
@@ -52,7 +54,7 @@ namespace EVRILIX.Tests
             table.Columns.Add("Created", typeof(DateTime));
             table.Columns.Add("Owner", typeof(string));
             table.Columns.Add("Name", typeof(string));
-            table.Columns.Add("Age", typeof(int));
+            table.Columns.Add("Age", typeof(int)).DefaultValue = 18;
             return table.Rows.Add(7, DateTime.Today, "x", name, age);
         }
 
@@ -69,6 +71,14 @@ namespace EVRILIX.Tests
             Assert.Equal(new object[] { "علي 30", "update علي", 7 }, person.Calls);
             Assert.False(updater.Insert(new object(), row));
             Assert.Equal("PersonUpdater", updater.ObjectName);
+
+            // A null column hands on the column's default and leaves the row as it was.
+            DataRow noAge = PersonRow("رضا", DBNull.Value);
+            noAge.AcceptChanges();
+            Assert.True(updater.Insert(person, noAge));
+            Assert.Equal("رضا 18", person.Calls.Last());
+            Assert.Equal(DBNull.Value, noAge["Age"]);
+            Assert.Equal(DataRowState.Unchanged, noAge.RowState);
         }
 
         [Fact]
@@ -104,10 +114,21 @@ namespace EVRILIX.Tests
             var updater = new PersonUpdater("");
 
             Assert.Equal("'2026/12/03 9:5:3'", updater.Sql(new DateTime(2026, 12, 3, 9, 5, 3)));
-            Assert.Equal("'O'", updater.Sql("O'Brien"));
-            Assert.Equal("'say '", updater.Sql("say \"hi\""));
-            Assert.Equal("true", updater.Sql(true));
-            Assert.Equal("false", updater.Sql(false));
+            Assert.Equal("'O''Brien'", updater.Sql("O'Brien"));
+            Assert.Equal("'say \"hi\"'", updater.Sql("say \"hi\""));
+            Assert.Equal("1", updater.Sql(true));
+            Assert.Equal("0", updater.Sql(false));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal("1.5", updater.Sql(1.5));
+                Assert.Equal("-1234.25", updater.Sql(-1234.25m));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal("42", updater.Sql(42));
             Assert.Equal("null", updater.Sql(new byte[] { 1 }));
             Assert.Equal("nullnullnullnull", updater.NullSql());
@@ -216,7 +237,7 @@ namespace EVRILIX.Tests
         public void TheEventLogWritesListsAndClearsEvents()
         {
             var log = new TextFileLogBuilder("test-" + Guid.NewGuid().ToString("N") + ".log");
-            Assert.ThrowsAny<IOException>(() => log.GetEventLists());
+            Assert.Equal(0, log.GetEventLists().Tables["Log"].Rows.Count);
 
             log.Build(new DateTime(2026, 12, 13, 10, 30, 5), EventType.ErrorLog, "علي", "PC1", "خطا", "<b>a & b</b>");
             log.Build(new DateTime(2026, 12, 14), EventType.ErrorLog, "رضا", "PC2", "دوم", null);

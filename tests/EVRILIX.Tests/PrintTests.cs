@@ -53,10 +53,13 @@ namespace EVRILIX.Tests
         class PageWatcher : StandardPrintController
         {
             public Action EndPage;
+            int pages;
 
             public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
             {
                 EndPage();
+                // A job whose pages never end stops here, so that its test fails instead of hanging.
+                e.HasMorePages &= ++pages < 50;
                 base.OnEndPage(document, e);
             }
         }
@@ -271,6 +274,20 @@ namespace EVRILIX.Tests
             Assert.Equal(new[] { "1", "N1", "1,001.50", "2", "N2", "1,002.50", "3", "N3", "1,003.50" }, pages[0][1].Select(c => c.Text));
             Assert.Equal(StringAlignment.Far, pages[0][1][2].StringFormat.Alignment);
             Assert.Equal(0, Printer(print).TotalPageNo);
+        }
+
+        [Fact]
+        public void ARowTallerThanThePageTakesAPageOfItsOwn()
+        {
+            DataGridPrint print = GridPrint(3, RightToLeft.Yes);
+            print.DataView.Table.Rows[1]["Name"] = string.Join(" ", Enumerable.Repeat("word", 3000));
+
+            Assert.Equal(3, PrintGrid(print, "").Count);
+            List<List<DataGridCell>[]> counted = PrintGrid(print, "[##]");
+
+            Assert.Equal(3, counted.Count);
+            Assert.Equal(3, Printer(print).TotalPageNo);
+            Assert.Equal(new[] { "1", "2", "3" }, counted.Select(page => page[1][2].Text));
         }
 
         [Fact]

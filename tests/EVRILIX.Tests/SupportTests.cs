@@ -195,5 +195,21 @@ namespace EVRILIX.Tests
             Assert.False(WebSite.Send("ERR-19", "هرگز"));
             Assert.Empty(File.ReadAllText(log));
         }
+
+        [Fact]
+        public void ClosingByTheCloseBoxAfterAFailureEndsTheWorker()
+        {
+            UseReceiverOnAFreePort();
+            Form sender = null;
+            UI.OnDialog("SendForm", form =>
+            {
+                sender = form;
+                form.Close();
+            }, form => Shows(form, Failed));
+
+            Assert.False(WebSite.Send("ERR-20", "بسته"));
+            var worker = (Thread)sender.GetType().GetField("thread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(sender);
+            Assert.False(worker.IsAlive);
+        }
     }
 }

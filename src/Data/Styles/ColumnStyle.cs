@@ -216,7 +216,8 @@ namespace EVRILIX.Data.Styles
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equal styles share a mapping name, so they get the same hash.
+            return mappingName == null ? 0 : mappingName.GetHashCode();
         }
 
         public event EventHandler ColumnStyleChanged;
