@@ -160,6 +160,18 @@ namespace EVRILIX.Tests
         }
 
         [Fact]
+        public void TheTodayCircleTurnsOffAndOnWhileAFarMonthIsShown()
+        {
+            DateTime far = DateTime.Today.AddDays(-180);
+            calendar.SelectionStart = far;
+
+            calendar.ShowTodayCircle = false;
+            calendar.ShowTodayCircle = true;
+
+            Assert.Equal(far, calendar.SelectionStart);
+        }
+
+        [Fact]
         public void EnterSelectsTheDate()
         {
             calendar.SetDate("1405/09/22");

@@ -45,15 +45,18 @@ namespace EVRILIX.Tests
         }
 
         [Theory]
-        [InlineData(MessageBoxButtons.OK, Keys.Enter, DialogResult.OK)]
-        [InlineData(MessageBoxButtons.OK, Keys.Escape, DialogResult.OK)]
-        [InlineData(MessageBoxButtons.YesNoCancel, Keys.Enter, DialogResult.Yes)]
-        [InlineData(MessageBoxButtons.YesNoCancel, Keys.Escape, DialogResult.Cancel)]
-        public void EnterAndEscapeAnswerAsTheCommentsSay(MessageBoxButtons buttons, Keys key, DialogResult expected)
+        [InlineData(MessageBoxButtons.OK, Keys.Enter, MessageBoxDefaultButton.Button1, DialogResult.OK)]
+        [InlineData(MessageBoxButtons.OK, Keys.Escape, MessageBoxDefaultButton.Button1, DialogResult.OK)]
+        [InlineData(MessageBoxButtons.YesNoCancel, Keys.Enter, MessageBoxDefaultButton.Button1, DialogResult.Yes)]
+        [InlineData(MessageBoxButtons.YesNoCancel, Keys.Escape, MessageBoxDefaultButton.Button1, DialogResult.Cancel)]
+        [InlineData(MessageBoxButtons.YesNoCancel, Keys.Enter, MessageBoxDefaultButton.Button2, DialogResult.No)]
+        [InlineData(MessageBoxButtons.AbortRetryIgnore, Keys.Enter, MessageBoxDefaultButton.Button3, DialogResult.Ignore)]
+        [InlineData(MessageBoxButtons.YesNo, Keys.Enter, MessageBoxDefaultButton.Button3, DialogResult.Yes)]
+        public void EnterAndEscapeAnswerAsTheCommentsSay(MessageBoxButtons buttons, Keys key, MessageBoxDefaultButton defaultButton, DialogResult expected)
         {
             UI.OnDialog("frmMessageBox", form => PressKey(form, key));
 
-            Assert.Equal(expected, MessageBoxFarsi.Show("متن", "", buttons, MessageBoxIcon.None));
+            Assert.Equal(expected, MessageBoxFarsi.Show("متن", "", buttons, MessageBoxIcon.None, defaultButton));
         }
 
         [Fact]

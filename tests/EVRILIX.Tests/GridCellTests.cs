@@ -168,6 +168,9 @@ namespace EVRILIX.Tests
             box.Text = "3.5";
             UI.Raise(box, "OnLeave", EventArgs.Empty);
             Assert.Equal("3.5", box.Text);
+
+            box.Text = null;
+            Assert.Equal("", box.Text);
         }
 
         [Theory]

@@ -158,6 +158,15 @@ namespace EVRILIX.Tests
             Assert.Equal(defaultStart, pane.GradientStartColor);
             Assert.Equal(12, first.Left);
             Assert.Equal(defaultStart, first.SystemSettings.TaskPane.GradientStartColor);
+
+            // The default theme follows a change of system colours, and the pane lays out again
+            // afterwards.
+            UI.Raise(pane, "OnSystemColorsChanged", EventArgs.Empty);
+            Assert.Equal(defaultStart, second.SystemSettings.TaskPane.GradientStartColor);
+            int layouts = 0;
+            pane.Layout += (s, e) => layouts++;
+            pane.PerformLayout();
+            Assert.Equal(1, layouts);
         }
 
         [Fact]

@@ -65,7 +65,8 @@ namespace EVRILIX.Windows.Controls
 		/// <returns>A boolean representing the valididty of the string</returns>
 		private bool IsValid(string val, bool user) 
 		{
-			if(val.Equals("") || val.Equals(string.Empty)) 
+			// A null text, as data binding sets to clear the box, counts as empty.
+			if(val == null || val.Equals("") || val.Equals(string.Empty)) 
 				return true;
 			// A lone minus is allowed while typing so a negative number can be started; OnLeave
 			// passes false, so it is cleared there.
@@ -134,7 +135,7 @@ namespace EVRILIX.Windows.Controls
 			if (keyData==(Keys.V | Keys.Control) || keyData == (Keys.Insert | Keys.Shift)) 
 			{
 				IDataObject dat = Clipboard.GetDataObject();
-				string str2 = this.Text.Substring(0, this.SelectionStart) + ((string) dat.GetData(DataFormats.Text)) + this.Text.Substring(this.SelectionStart + this.SelectionLength);
+				string str2 = this.Text.Substring(0, this.SelectionStart) + ((string) dat?.GetData(DataFormats.Text)) + this.Text.Substring(this.SelectionStart + this.SelectionLength);
 				if (!this.IsValid(str2, true)) 
 				{
 					return true;

@@ -957,6 +957,11 @@ namespace EVRILIX.Windows.Controls
 					ans = 100;
 				}
 			}
+			else
+			{
+				// Further years lie wholly before or after the grid.
+				ans = Year < CurrentYear ? -40 : 100;
+			}
 			return ans;
 		}
 
@@ -1030,7 +1035,10 @@ namespace EVRILIX.Windows.Controls
 				WeekNumbers[i].Text = Y.ToString();
 			}
 
-			pnlCal_Paint(this, new PaintEventArgs(pnlCal.CreateGraphics(), new Rectangle(0, 0, pnlCal.Width, pnlCal.Height)));
+			using (Graphics g = pnlCal.CreateGraphics())
+			{
+				pnlCal_Paint(this, new PaintEventArgs(g, new Rectangle(0, 0, pnlCal.Width, pnlCal.Height)));
+			}
 		}
 
 		private void startselection(int CellNo)
@@ -1137,11 +1145,17 @@ namespace EVRILIX.Windows.Controls
 				// Pins the last point to the left edge so the stroke ends beside the cell.
 				Points[n - 1] = new PointF(x - w, Points[n - 1].Y);
 				g.DrawCurve(pen, Points);
+				pen.Dispose();
 			}
 		}
 
 		private void DrawCell(int CellNO)
 		{
+			// Cells outside the grid, such as DayPos's -40 and 100, have nothing to draw.
+			if (CellNO < 1 || CellNO > 42)
+			{
+				return;
+			}
 			Graphics g = pnlCal.CreateGraphics();
 			int Row; // 0-5
 			int Col; // 0-6 (shamba ta Jome)
@@ -1168,7 +1182,7 @@ namespace EVRILIX.Windows.Controls
 			Row = (CellNO - 1) / 7;
 			Col = 6 - ((CellNO - 1) % 7);
 			// Clips to this one cell so Clear and the fills do not touch neighbouring cells.
-			g.Clip = new Region(new Rectangle(Col * cw, Row * CellHeight, cw, CellHeight));
+			g.SetClip(new Rectangle(Col * cw, Row * CellHeight, cw, CellHeight));
 			g.Clear(this.BackColor);
 
 			if (CellNO >= start && CellNO <= end)
@@ -1203,6 +1217,7 @@ namespace EVRILIX.Windows.Controls
 				this.DrawTodayMark(g, new System.Drawing.RectangleF(Col * CellWidth, Row * CellHeight, CellWidth, CellHeight));
 			}
 
+			br.Dispose();
 			// Trailing cells and cells of the shown month use different colours. Cells in the
 			// selection always use the title fore colour.
 			if (CellNO < Q)
@@ -1250,6 +1265,10 @@ namespace EVRILIX.Windows.Controls
 				}
 				g.DrawString(s, f, br, new RectangleF(Col * CellWidth - x, Row * CellHeight, CellWidth, CellHeight), sf);
 			}
+			br.Dispose();
+			f.Dispose();
+			sf.Dispose();
+			g.Dispose();
 		}
 
 		private void SelectCell(int CellNo)
@@ -1262,6 +1281,8 @@ namespace EVRILIX.Windows.Controls
 			p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
 
 			g.DrawRectangle(p, new Rectangle(Col * CellWidth + 1, Row * CellHeight + 1, CellWidth - 2, CellHeight - 2));
+			p.Dispose();
+			g.Dispose();
 		}
 
 		private void DateChange()
@@ -1366,9 +1387,10 @@ namespace EVRILIX.Windows.Controls
 			{
 				// The sample circle on the today line moves one cell to the left when week numbers
 				// are shown.
-				this.DrawTodayMark(this.CreateGraphics(),
+				this.DrawTodayMark(e.Graphics,
                     new RectangleF(sl * CellWidth, st + 1 + 6 * CellHeight, CellWidth, CellHeight));
 			}
+			p.Dispose();
 		}
 
 		private void pnlCal_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -1458,6 +1480,11 @@ namespace EVRILIX.Windows.Controls
 
 		private void pnlCal_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
+			// A press that started no selection, such as a right click, ends none.
+			if (selectedcell == -1)
+			{
+				return;
+			}
 			long Y, M, D, W;
 			long Y1, M1, D1, W1;
 			PersianDate.PersianDateDetail(selectionstart, out Y, out M, out D, out W);

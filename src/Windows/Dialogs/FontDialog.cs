@@ -63,5 +63,14 @@ namespace EVRILIX.Windows.Dialogs
 			: base()
 		{
 		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				frmFontDialog.Dispose();
+			}
+			base.Dispose(disposing);
+		}
 	}
 }

@@ -105,14 +105,27 @@ namespace EVRILIX.Windows.Dialogs
                     dlg.AcceptButton = dlg.btn3;
                     dlg.btn2.Text = _NoText;
                     dlg.btn2.DialogResult = DialogResult.No;
-                    dlg.btn1.Text = _IgnoreText;
+                    dlg.btn1.Text = _CancelText;
                     dlg.btn1.DialogResult = DialogResult.Cancel;
                     dlg.CancelButton = dlg.btn1;
                     break;
             }
+            // The buttons stand btn3, btn2, btn1 from the right, so the second default is btn2 and
+            // the third btn1 where they are shown. The default takes the focus, so Enter picks it.
+            if (defaultButton == MessageBoxDefaultButton.Button2 && buttons != MessageBoxButtons.OK)
+            {
+                dlg.AcceptButton = dlg.btn2;
+            }
+            else if (defaultButton == MessageBoxDefaultButton.Button3 && (buttons == MessageBoxButtons.AbortRetryIgnore || buttons == MessageBoxButtons.YesNoCancel))
+            {
+                dlg.AcceptButton = dlg.btn1;
+            }
+            dlg.ActiveControl = (Control)dlg.AcceptButton;
             // Blocks until a button with a DialogResult closes the dialog, then returns that
             // result.
-            return dlg.ShowDialog();
+            DialogResult result = dlg.ShowDialog();
+            dlg.Dispose();
+            return result;
         }
 
         public static DialogResult Show(string text, string caption,

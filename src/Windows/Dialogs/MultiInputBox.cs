@@ -60,7 +60,9 @@ namespace EVRILIX.Windows.Dialogs
 			inputBox.Fill();
 			
 			//show the form and return the dialog results
-			return inputBox.ShowDialog();
+			DialogResult result = inputBox.ShowDialog();
+			inputBox.Dispose();
+			return result;
 		}
 	}
 }

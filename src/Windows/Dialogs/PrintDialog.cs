@@ -325,7 +325,9 @@ namespace EVRILIX.Windows.Dialogs
 				format.Alignment = frmPrintDialog.HeaderPrint[i].Alignment;
 				if (!pageCounting)
 				e.Graphics.DrawString (ConvertPageNote(frmPrintDialog.HeaderPrint[i].Text), frmPrintDialog.HeaderPrint[i].TextFont, brush, rect, format);
+				brush.Dispose();
 			}
+			format.Dispose();
 			return maxTextHeight * headerSpace;
 		}
 
@@ -368,7 +370,9 @@ namespace EVRILIX.Windows.Dialogs
 				if (!pageCounting)
 				
 					e.Graphics.DrawString(ConvertPageNote(frmPrintDialog.FooterPrint[i].Text), frmPrintDialog.FooterPrint[i].TextFont, brush, rect, format);
+				brush.Dispose();
 			}
+			format.Dispose();
 			return maxTextHeight * footerSpace;
 		}
 

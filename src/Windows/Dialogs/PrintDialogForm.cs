@@ -613,24 +613,27 @@ namespace EVRILIX.Windows.Dialogs
         {
             get
             {
-                return headerAlignment;
+                // Read back from headerAlign, which follows the user's radio buttons, as SetParametr
+                // maps it.
+                if (headerAlign == 1) return StringAlignment.Center;
+                return (headerAlign == 0) == (rtl == RightToLeft.Yes) ? StringAlignment.Near : StringAlignment.Far;
             }
             set
             {
                 // Checking a radio button runs the shared handler, which updates headerAlign and
-                // re-runs the clash check. Near selects the right-hand button because the form is
-                // right-to-left.
+                // re-runs the clash check. Near selects the right-hand button while rtl is Yes and
+                // the left-hand one otherwise, as SetParametr maps them back.
                 headerAlignment = value;
                 switch (headerAlignment)
                 {
                     case StringAlignment.Near:
-                        radioHRight.Checked = true;
+                        (rtl == RightToLeft.Yes ? radioHRight : radioHLeft).Checked = true;
                         break;
                     case StringAlignment.Center:
                         radioHCenter.Checked = true;
                         break;
                     case StringAlignment.Far:
-                        radioHLeft.Checked = true;
+                        (rtl == RightToLeft.Yes ? radioHLeft : radioHRight).Checked = true;
                         break;
                 }
             }
@@ -640,7 +643,8 @@ namespace EVRILIX.Windows.Dialogs
         {
             get
             {
-                return footerAlignment;
+                if (footerAlign == 4) return StringAlignment.Center;
+                return (footerAlign == 3) == (rtl == RightToLeft.Yes) ? StringAlignment.Near : StringAlignment.Far;
             }
             set
             {
@@ -648,13 +652,13 @@ namespace EVRILIX.Windows.Dialogs
                 switch (footerAlignment)
                 {
                     case StringAlignment.Near:
-                        radioFRight.Checked = true;
+                        (rtl == RightToLeft.Yes ? radioFRight : radioFLeft).Checked = true;
                         break;
                     case StringAlignment.Center:
                         radioFCenter.Checked = true;
                         break;
                     case StringAlignment.Far:
-                        radioFLeft.Checked = true;
+                        (rtl == RightToLeft.Yes ? radioFLeft : radioFRight).Checked = true;
                         break;
                 }
             }

@@ -38,6 +38,7 @@ namespace EVRILIX.Windows.Controls.TaskBar
 				return;
 			}
 			this.animationStepNum = 0;
+			this.animating = true;
 			this.expando.StartAnimation();
 			this.animationTimer.Start();
 		}
@@ -58,6 +59,7 @@ namespace EVRILIX.Windows.Controls.TaskBar
 			else
 			{
 				this.animationTimer.Stop();
+				this.animating = false;
 				this.expando.StopAnimation();
 				this.taskpane.AnimationStopped(this);
 			}

@@ -401,6 +401,7 @@ namespace EVRILIX.Windows.Controls.TaskBar
                     expando.SystemSettings = systemSettings;
                 }
             }
+            this.ResumeLayout(false);
             DoLayout();
         }
         #endregion

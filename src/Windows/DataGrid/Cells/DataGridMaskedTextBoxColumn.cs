@@ -13,8 +13,8 @@ namespace EVRILIX.Windows.DataGrid.Cells {
             get => base.CellTemplate;
             set {
                 // Null is let through so the template can be cleared; any other value must be a
-                // type that MaskedTextBoxCell can be assigned to.
-                if(value != null && !value.GetType().IsAssignableFrom(typeof(MaskedTextBoxCell))) {
+                // MaskedTextBoxCell or a subclass of it.
+                if(value != null && !typeof(MaskedTextBoxCell).IsAssignableFrom(value.GetType())) {
                     throw new InvalidCastException("Must be a MaskedTextBoxCell");
                 }
                 base.CellTemplate = value;
