@@ -55,12 +55,13 @@ namespace EVRILIX.Windows.Controls
 		private int selectionstartcell;
 
 		/// <summary>
-		/// Q is the cell where day 1 of the shown month falls. Q1 is the length of the previous
-		/// month and Q2 the length of the shown month. SelectionChanged sets all three.
+		/// firstDayCell is the cell where day 1 of the shown month falls. previousMonthLength is the
+		/// length of the previous month and monthLength the length of the shown month.
+		/// SelectionChanged sets all three.
 		/// </summary>
-		private long Q;
-		private long Q1;
-		private long Q2;
+		private long firstDayCell;
+		private long previousMonthLength;
+		private long monthLength;
 		private long CurrentYear;
 		private long CurrentMonth;
 
@@ -399,7 +400,8 @@ namespace EVRILIX.Windows.Controls
 			//Globals
 			selectionstart = System.DateTime.Today;
 			selectionend = System.DateTime.Today;
-			// Computes Q, Q1 and Q2 and draws the grid for today.
+			// Computes firstDayCell, previousMonthLength and monthLength and draws the grid for
+			// today.
 			SelectionChanged();
 		}
 
@@ -858,11 +860,11 @@ namespace EVRILIX.Windows.Controls
 			long Year = CurrentYear;
 			long Month = CurrentMonth;
 			long Day;
-			// Cells before Q show the end of the previous month. For example, with Q=3 and Q1=31,
-			// cell 1 is day 30, cell 2 is day 31 and cell 3 is day 1 of the shown month.
-			if (index < Q)
+			// Cells before firstDayCell show the end of the previous month. For example, with
+			// firstDayCell=3 and previousMonthLength=31, cell 1 is day 30, cell 2 is day 31 and cell 3 is day 1 of the shown month.
+			if (index < firstDayCell)
 			{
-				Day = Q1 + index - Q + 1;
+				Day = previousMonthLength + index - firstDayCell + 1;
 				Month--;
 				// Stepping back from month 1 moves to month 12 of the previous year.
 				if (Month < 1)
@@ -871,15 +873,15 @@ namespace EVRILIX.Windows.Controls
 					Year--;
 				}
 			}
-			else if (index < Q + Q2)
+			else if (index < firstDayCell + monthLength)
 			{
-				Day = index - Q + 1;
+				Day = index - firstDayCell + 1;
 			}
 			else
 			{
-				// Cells from Q+Q2 onward show the start of the next month. With Q=3 and Q2=30,
-				// cell 33 is day 1 of the next month.
-				Day = index - Q - Q2 + 1;
+				// Cells from firstDayCell+monthLength onward show the start of the next month. With
+				// firstDayCell=3 and monthLength=30, cell 33 is day 1 of the next month.
+				Day = index - firstDayCell - monthLength + 1;
 				Month++;
 				if (Month > 12)
 				{
@@ -887,8 +889,7 @@ namespace EVRILIX.Windows.Controls
 					Year++;
 				}
 			}
-			System.DateTime dt = PersianDate.FromPersianDate(Year, Month, Day);
-			return dt;
+			return PersianDate.FromPersianDate(Year, Month, Day);
 		}
 
 		/// <summary>
@@ -909,17 +910,17 @@ namespace EVRILIX.Windows.Controls
 				if (Month == CurrentMonth)
 				{
 					//Current Month
-					ans = (int)(MonthDay + Q - 1);
+					ans = (int)(MonthDay + firstDayCell - 1);
 				}
 				else if (Month == CurrentMonth - 1)
 				{
 					//Previous Month
-					ans = (int)(MonthDay - Q1 + Q - 1);
+					ans = (int)(MonthDay - previousMonthLength + firstDayCell - 1);
 				}
 				else if (Month == CurrentMonth + 1)
 				{
 					//Next Month
-					ans = (int)(Q2 + Q + MonthDay - 1);
+					ans = (int)(monthLength + firstDayCell + MonthDay - 1);
 				}
 				else if (Month < CurrentMonth)
 				{
@@ -937,7 +938,7 @@ namespace EVRILIX.Windows.Controls
 				if (Month == 12 && CurrentMonth == 1)
 				{
 					//Previous Month is in Previous Year
-					ans = (int)(MonthDay - Q1 + Q - 1);
+					ans = (int)(MonthDay - previousMonthLength + firstDayCell - 1);
 				}
 				else
 				{
@@ -950,7 +951,7 @@ namespace EVRILIX.Windows.Controls
 				if (Month == 1 && CurrentMonth == 12)
 				{
 					//Next Month is in Next Year
-					ans = (int)(Q2 + Q + MonthDay - 1);
+					ans = (int)(monthLength + firstDayCell + MonthDay - 1);
 				}
 				else
 				{
@@ -1003,27 +1004,28 @@ namespace EVRILIX.Windows.Controls
 			CurrentMonth = M;
 			this.SetMonthTitle();
 
-			Q = PersianDate.MonthFirstDay(CurrentYear, CurrentMonth);
-			// When the month starts on the first weekday, Q is moved to 8. The top row then shows
-			// the end of the previous month, and the grid always begins with some trailing days.
-			if (Q == 1)
+			firstDayCell = PersianDate.MonthFirstDay(CurrentYear, CurrentMonth);
+			// When the month starts on the first weekday, firstDayCell is moved to 8. The top row
+			// then shows the end of the previous month, and the grid always begins with some trailing days.
+			if (firstDayCell == 1)
 			{
-				Q = 8;
+				firstDayCell = 8;
 			}
 
 			if (CurrentMonth > 1)
 			{
 				// Month 1 takes the length of month 12 of the previous year.
-				Q1 = PersianDate.MonthLastDay(CurrentYear, CurrentMonth - 1);
+				previousMonthLength = PersianDate.MonthLastDay(CurrentYear, CurrentMonth - 1);
 			}
 			else
 			{
-				Q1 = PersianDate.MonthLastDay(CurrentYear - 1, 12);
+				previousMonthLength = PersianDate.MonthLastDay(CurrentYear - 1, 12);
 			}
 
-			Q2 = PersianDate.MonthLastDay(CurrentYear, CurrentMonth);
+			monthLength = PersianDate.MonthLastDay(CurrentYear, CurrentMonth);
 
-			// These must run after Q, Q1 and Q2 are set, because DayPos depends on them.
+			// These must run after firstDayCell, previousMonthLength and monthLength are set,
+			// because DayPos depends on them.
 			start = DayPos(selectionstart);
 			end = DayPos(selectionend);
 			today = DayPos(System.DateTime.Today);
@@ -1031,8 +1033,7 @@ namespace EVRILIX.Windows.Controls
 			for (i = 0; i < 6; i++)
 			{
 				// Week number of the first cell of each row, cell 1, 8, 15 and so on.
-				Y = PersianDate.WeekNo(this.GetDate(1 + i * 7));
-				WeekNumbers[i].Text = Y.ToString();
+				WeekNumbers[i].Text = PersianDate.WeekNo(this.GetDate(1 + i * 7)).ToString();
 			}
 
 			using (Graphics g = pnlCal.CreateGraphics())
@@ -1138,7 +1139,7 @@ namespace EVRILIX.Windows.Controls
 				{
 					// Samples 10 points along roughly 1.25 turns, with a slightly growing vertical
 					// radius, to draw an open hand-drawn ring.
-					t = ((float)i / n) * 2.5f * 3.1415927f - 3.1415927f;
+					t = ((float)i / n) * 2.5f * (float)Math.PI - (float)Math.PI;
 					r = (float)(i + 12) / (float)(n + 10);
 					Points[i] = new PointF(x + w * (float)Math.Sin(t), y + h * r * (float)Math.Cos(t));
 				}
@@ -1220,10 +1221,10 @@ namespace EVRILIX.Windows.Controls
 			br.Dispose();
 			// Trailing cells and cells of the shown month use different colours. Cells in the
 			// selection always use the title fore colour.
-			if (CellNO < Q)
+			if (CellNO < firstDayCell)
 			{
 				//Previous Month Cells
-				s = ((int)(Q1 - Q + CellNO + 1)).ToString();
+				s = (previousMonthLength - firstDayCell + CellNO + 1).ToString();
 				x = CellWidth / 2 - g.MeasureString(s, f).Width / 2;
 				if (CellNO >= start && CellNO <= end)
 				{
@@ -1235,10 +1236,10 @@ namespace EVRILIX.Windows.Controls
 				}
 				g.DrawString(s, f, br, new RectangleF(Col * CellWidth - x, Row * CellHeight, CellWidth, CellHeight), sf);
 			}
-			else if (CellNO < Q + Q2)
+			else if (CellNO < firstDayCell + monthLength)
 			{
 				//Current Month Cells
-				s = ((int)(CellNO - Q + 1)).ToString();
+				s = (CellNO - firstDayCell + 1).ToString();
 				x = CellWidth / 2 - g.MeasureString(s, f).Width / 2;
 				if (CellNO >= start && CellNO <= end)
 				{
@@ -1253,7 +1254,7 @@ namespace EVRILIX.Windows.Controls
 			else
 			{
 				//Next Month Cells
-				s = ((int)(CellNO - Q - Q2 + 1)).ToString();
+				s = (CellNO - firstDayCell - monthLength + 1).ToString();
 				x = CellWidth / 2 - g.MeasureString(s, f).Width / 2;
 				if (CellNO >= start && CellNO <= end)
 				{
