@@ -16,7 +16,7 @@ namespace EVRILIX.Globalization {
         private  NegativePattern negPattern;
         private  bool active;
         private  CalendarFormatEnum calendarFormat;
-        private CultureInfo DCI;
+        private CultureInfo originalCulture;
         public enum NegativePattern {
             InParenthesis = 0,
             BeforNumber = 1,
@@ -29,7 +29,7 @@ namespace EVRILIX.Globalization {
             InitializeComponent();
             // Captured before the first SetCalendar so it can be restored later. Only the
             // constructing thread's culture is ever changed or restored.
-            DCI = Thread.CurrentThread.CurrentCulture;
+            originalCulture = Thread.CurrentThread.CurrentCulture;
             active = true;
             calendarFormat = CalendarFormatEnum.Shamsi;
             SetCalendar();
@@ -44,7 +44,7 @@ namespace EVRILIX.Globalization {
             base.Dispose(disposing);
             // Restored after base disposal. A thread other than the constructing one gets this
             // culture rather than its own.
-            Thread.CurrentThread.CurrentCulture = DCI;
+            Thread.CurrentThread.CurrentCulture = originalCulture;
         }
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
@@ -60,7 +60,7 @@ namespace EVRILIX.Globalization {
                         SetCalendar();
                     }
                     else {
-                        Thread.CurrentThread.CurrentCulture = DCI;
+                        Thread.CurrentThread.CurrentCulture = originalCulture;
                     }
                 }
             }
@@ -115,25 +115,25 @@ namespace EVRILIX.Globalization {
             }
         }
         private void SetShamsi() {
-            CultureInfo FDTP = GetShamsi();
-            FDTP.NumberFormat.CurrencyDecimalSeparator = decimalSeperator;
-            FDTP.NumberFormat.NumberDecimalSeparator = decimalSeperator;
+            CultureInfo culture = GetShamsi();
+            culture.NumberFormat.CurrencyDecimalSeparator = decimalSeperator;
+            culture.NumberFormat.NumberDecimalSeparator = decimalSeperator;
             // The enum values 0..4 line up with the NumberNegativePattern codes in
             // NumberFormatInfo.
-            FDTP.NumberFormat.NumberNegativePattern = (int)negPattern;
-            Thread.CurrentThread.CurrentCulture = FDTP;
+            culture.NumberFormat.NumberNegativePattern = (int)negPattern;
+            Thread.CurrentThread.CurrentCulture = culture;
         }
         /// <summary>
         /// Returns a fresh culture on every call. It does not touch the thread culture or this
         /// instance's separator and negative-pattern settings.
         /// </summary>
         public static CultureInfo GetShamsi() {
-            CultureInfo FDTP = new CultureInfo("fa-IR", true);
-            FDTP.DateTimeFormat.Calendar = new ShamsiCalendar();
-            FDTP.DateTimeFormat.ShortDatePattern = "yyyy/M/d";
-            FDTP.DateTimeFormat.LongDatePattern = "dddd dd MMMM yyyy";
+            CultureInfo culture = new CultureInfo("fa-IR", true);
+            culture.DateTimeFormat.Calendar = new ShamsiCalendar();
+            culture.DateTimeFormat.ShortDatePattern = "yyyy/M/d";
+            culture.DateTimeFormat.LongDatePattern = "dddd dd MMMM yyyy";
             // Day-name arrays are indexed by DayOfWeek, starting at Sunday.
-            FDTP.DateTimeFormat.AbbreviatedDayNames = new string[] {
+            culture.DateTimeFormat.AbbreviatedDayNames = new string[] {
                 "ي",
                 "د",
                 "س",
@@ -142,7 +142,7 @@ namespace EVRILIX.Globalization {
                 "ج",
                 "ش"
             };
-            FDTP.DateTimeFormat.DayNames = new string[] {
+            culture.DateTimeFormat.DayNames = new string[] {
                 "يكشنبه",
                 "دوشنبه",
                 "سه‌شنبه",
@@ -153,7 +153,7 @@ namespace EVRILIX.Globalization {
             };
             // The format needs 13 month names; the thirteenth is a filler entry for calendars with
             // a 13th month.
-            FDTP.DateTimeFormat.MonthNames = new string[]{
+            culture.DateTimeFormat.MonthNames = new string[]{
                 "فروردين",
                 "ارديبهشت",
                 "خرداد",
@@ -169,21 +169,21 @@ namespace EVRILIX.Globalization {
                 "ماه"
             };
             // "dd MMMM" takes the genitive month names.
-            FDTP.DateTimeFormat.MonthGenitiveNames = FDTP.DateTimeFormat.MonthNames;
+            culture.DateTimeFormat.MonthGenitiveNames = culture.DateTimeFormat.MonthNames;
             // Saturday is the first day of the week for this culture.
-            FDTP.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
-            return FDTP;
+            culture.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
+            return culture;
         }
         /// <summary>
         /// Unlike SetShamsi, this and SetMiladi leave the decimal separator and negative pattern at
         /// the culture's own values.
         /// </summary>
         private void SetGhamari() {
-            CultureInfo FDTP = new CultureInfo("fa-IR", true);
-            FDTP.DateTimeFormat.Calendar = new HijriCalendar();
-            FDTP.DateTimeFormat.ShortDatePattern = "yyyy/M/d";
-            FDTP.DateTimeFormat.LongDatePattern = "dddd dd MMMM yyyy";
-            FDTP.DateTimeFormat.AbbreviatedDayNames = new string[] {
+            CultureInfo culture = new CultureInfo("fa-IR", true);
+            culture.DateTimeFormat.Calendar = new HijriCalendar();
+            culture.DateTimeFormat.ShortDatePattern = "yyyy/M/d";
+            culture.DateTimeFormat.LongDatePattern = "dddd dd MMMM yyyy";
+            culture.DateTimeFormat.AbbreviatedDayNames = new string[] {
                 "ي",
                 "د",
                 "س",
@@ -192,7 +192,7 @@ namespace EVRILIX.Globalization {
                 "ج",
                 "ش"
             };
-            FDTP.DateTimeFormat.DayNames = new string[] {                 
+            culture.DateTimeFormat.DayNames = new string[] {                 
                 "يكشنبه",
                 "دوشنبه",
                 "سه‌شنبه",
@@ -201,7 +201,7 @@ namespace EVRILIX.Globalization {
                 "جمعه",
                 "شنبه"
             };
-            FDTP.DateTimeFormat.MonthNames = new string[]{
+            culture.DateTimeFormat.MonthNames = new string[]{
                 "محرم",
                 "صفر",
                 "ربيع الاول",
@@ -216,15 +216,15 @@ namespace EVRILIX.Globalization {
                 "ذيحجه",
                 "ماه"
             };
-            FDTP.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
-            Thread.CurrentThread.CurrentCulture = FDTP;
+            culture.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
+            Thread.CurrentThread.CurrentCulture = culture;
         }
         private void SetMiladi() {
-            CultureInfo FDTP = new CultureInfo("fa-IR", true);
-            FDTP.DateTimeFormat.Calendar = new GregorianCalendar();
-            FDTP.DateTimeFormat.ShortDatePattern = "yyyy/M/d";
-            FDTP.DateTimeFormat.LongDatePattern = "dddd dd MMMM yyyy";
-            FDTP.DateTimeFormat.AbbreviatedDayNames = new string[] {
+            CultureInfo culture = new CultureInfo("fa-IR", true);
+            culture.DateTimeFormat.Calendar = new GregorianCalendar();
+            culture.DateTimeFormat.ShortDatePattern = "yyyy/M/d";
+            culture.DateTimeFormat.LongDatePattern = "dddd dd MMMM yyyy";
+            culture.DateTimeFormat.AbbreviatedDayNames = new string[] {
                 "ي",
                 "د",
                 "س",
@@ -233,7 +233,7 @@ namespace EVRILIX.Globalization {
                 "ج",
                 "ش"
             };
-            FDTP.DateTimeFormat.DayNames = new string[] {                 
+            culture.DateTimeFormat.DayNames = new string[] {                 
                 "يكشنبه",
                 "دوشنبه",
                 "سه‌شنبه",
@@ -242,7 +242,7 @@ namespace EVRILIX.Globalization {
                 "جمعه",
                 "شنبه"
             };
-            FDTP.DateTimeFormat.MonthNames = new string[]{
+            culture.DateTimeFormat.MonthNames = new string[]{
                 "ژانويه",
                 "فوريه",
                 "مارس",
@@ -257,8 +257,8 @@ namespace EVRILIX.Globalization {
                 "دسامبر",
                 "ماه"
             };
-            FDTP.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
-            Thread.CurrentThread.CurrentCulture = FDTP;
+            culture.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
+            Thread.CurrentThread.CurrentCulture = culture;
         }
         #endregion
     }
