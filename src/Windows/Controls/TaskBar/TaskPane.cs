@@ -204,16 +204,16 @@ namespace EVRILIX.Windows.Controls.TaskBar
             this.SuspendLayout();
             Expando expando;
             Point point;
-            int v = this.DisplayRectangle.Y + this.Padding.Top;
+            int top = this.DisplayRectangle.Y + this.Padding.Top;
             // Every expando gets the same width: the client width less the left and right padding.
-            int h = this.ClientSize.Width - this.Padding.Left - this.Padding.Right;
+            int width = this.ClientSize.Width - this.Padding.Left - this.Padding.Right;
             for (int i = 0; i < expandoList.Count; i++)
             {
                 expando = expandoList[i];
-                point = new Point(this.Padding.Left, v);
+                point = new Point(this.Padding.Left, top);
                 expando.Location = point;
-                expando.Width = h;
-                v += (expando.Height + this.Padding.Bottom);
+                expando.Width = width;
+                top += (expando.Height + this.Padding.Bottom);
             }
             this.ResumeLayout(true);
         }
