@@ -84,32 +84,31 @@ namespace EVRILIX.Windows.Controls
 				switch (inputType) 
 				{
 					case NumEditType.Currency:
-						decimal tempCurrency = decimal.Parse(val);
-						int i = val.IndexOf(".");
+						decimal.Parse(val);
 						break;   
 					case NumEditType.Single:
-						float tmpSingle = float.Parse(val);    
+						float.Parse(val);    
 						break;    
 					case NumEditType.Double:
-						double tmpDouble = double.Parse(val);    
+						double.Parse(val);    
 						break;    
 					case NumEditType.Decimal:
-						decimal tmpDecimal = decimal.Parse(val);    
+						decimal.Parse(val);    
 						break;    
 					case NumEditType.Byte:
-						byte tmpByte = byte.Parse(val);    
+						byte.Parse(val);    
 						break;    
 					case NumEditType.SignedByte:
-						sbyte tmpSignedByte = sbyte.Parse(val);    
+						sbyte.Parse(val);    
 						break;    
 					case NumEditType.SmallInteger:
-						short tmpShort = short.Parse(val);    
+						short.Parse(val);    
 						break;    
 					case NumEditType.Integer:
-						int tmpInt = int.Parse(val);    
+						int.Parse(val);    
 						break;   
 					case NumEditType.LargeInteger:
-						long tmpLong = long.Parse(val);    
+						long.Parse(val);    
 						break;    
 					default:  
 						throw new System.ApplicationException();																																 
@@ -135,8 +134,8 @@ namespace EVRILIX.Windows.Controls
 			if (keyData==(Keys.V | Keys.Control) || keyData == (Keys.Insert | Keys.Shift)) 
 			{
 				IDataObject dat = Clipboard.GetDataObject();
-				string str2 = this.Text.Substring(0, this.SelectionStart) + ((string) dat?.GetData(DataFormats.Text)) + this.Text.Substring(this.SelectionStart + this.SelectionLength);
-				if (!this.IsValid(str2, true)) 
+				string newText = this.Text.Substring(0, this.SelectionStart) + ((string) dat?.GetData(DataFormats.Text)) + this.Text.Substring(this.SelectionStart + this.SelectionLength);
+				if (!this.IsValid(newText, true)) 
 				{
 					return true;
 				}
@@ -175,8 +174,8 @@ namespace EVRILIX.Windows.Controls
 					e.Handled = true;
 					return;
 				}
-				string str2 = this.Text.Substring(0, this.SelectionStart) + key.ToString() + this.Text.Substring(this.SelectionStart + this.SelectionLength);
-				if (!this.IsValid(str2, true)) 
+				string newText = this.Text.Substring(0, this.SelectionStart) + key.ToString() + this.Text.Substring(this.SelectionStart + this.SelectionLength);
+				if (!this.IsValid(newText, true)) 
 				{
 					e.Handled = true;
 				}
@@ -200,32 +199,23 @@ namespace EVRILIX.Windows.Controls
 					switch (inputType) 
 					{
 						case NumEditType.Currency:
-							decimal curr = decimal.Parse(this.Text);
-							return curr;   
+							return decimal.Parse(this.Text);   
 						case NumEditType.Single:
-							float sing = float.Parse(this.Text);    
-							return sing;    
+							return float.Parse(this.Text);    
 						case NumEditType.Double:
-							double doub = double.Parse(this.Text);    
-							return doub;    
+							return double.Parse(this.Text);    
 						case NumEditType.Decimal:
-							decimal dec = decimal.Parse(this.Text);    
-							return dec;    
+							return decimal.Parse(this.Text);    
 						case NumEditType.Byte:
-							byte byt = byte.Parse(this.Text);    
-							return byt;    
+							return byte.Parse(this.Text);    
 						case NumEditType.SignedByte:
-							sbyte sbyt = sbyte.Parse(this.Text);    
-							return sbyt;    
+							return sbyte.Parse(this.Text);    
 						case NumEditType.SmallInteger:
-							short sint = short.Parse(this.Text);    
-							return sint;    
+							return short.Parse(this.Text);    
 						case NumEditType.Integer:
-							int intg = int.Parse(this.Text);    
-							return intg;    
+							return int.Parse(this.Text);    
 						case NumEditType.LargeInteger:
-							long lng = long.Parse(this.Text);    
-							return lng;    
+							return long.Parse(this.Text);    
 						default:
 							return null;
 					}
