@@ -12,8 +12,6 @@ namespace EVRILIX.Windows.Dialogs
 	/// </summary>
 	internal class PrintDialogForm : System.Windows.Forms.Form
 	{
-        private StringAlignment headerAlignment;
-        private StringAlignment footerAlignment;
         private int pagenoAlign;
         /// <summary>
         /// Last accepted slot (0 to 5) for the page number and the date. The clash handlers revert
@@ -623,8 +621,7 @@ namespace EVRILIX.Windows.Dialogs
                 // Checking a radio button runs the shared handler, which updates headerAlign and
                 // re-runs the clash check. Near selects the right-hand button while rtl is Yes and
                 // the left-hand one otherwise, as SetParametr maps them back.
-                headerAlignment = value;
-                switch (headerAlignment)
+                switch (value)
                 {
                     case StringAlignment.Near:
                         (rtl == RightToLeft.Yes ? radioHRight : radioHLeft).Checked = true;
@@ -648,8 +645,7 @@ namespace EVRILIX.Windows.Dialogs
             }
             set
             {
-                footerAlignment = value;
-                switch (footerAlignment)
+                switch (value)
                 {
                     case StringAlignment.Near:
                         (rtl == RightToLeft.Yes ? radioFRight : radioFLeft).Checked = true;
@@ -753,21 +749,21 @@ namespace EVRILIX.Windows.Dialogs
         /// </summary>
         private void PageNoAlign_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-			bool flag = true;
-			if (PageNoAlign.SelectedIndex == headerAlign) flag = false;
-			if (PageNoAlign.SelectedIndex == footerAlign) flag = false;
-			if (checkBox2.Checked && PageNoAlign.SelectedIndex == DateAlign.SelectedIndex) flag = false;
-			if (!flag) PageNoAlign.SelectedIndex = pagenoAlign;
+			bool free = true;
+			if (PageNoAlign.SelectedIndex == headerAlign) free = false;
+			if (PageNoAlign.SelectedIndex == footerAlign) free = false;
+			if (checkBox2.Checked && PageNoAlign.SelectedIndex == DateAlign.SelectedIndex) free = false;
+			if (!free) PageNoAlign.SelectedIndex = pagenoAlign;
 			pagenoAlign = PageNoAlign.SelectedIndex;
         }
 
         private void DateAlign_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-			bool flag = true;
-			if (DateAlign.SelectedIndex == headerAlign) flag = false;
-			if (DateAlign.SelectedIndex == footerAlign) flag = false;
-			if (checkBox1.Checked && PageNoAlign.SelectedIndex == DateAlign.SelectedIndex) flag = false;
-			if (!flag) DateAlign.SelectedIndex = dateAlign;
+			bool free = true;
+			if (DateAlign.SelectedIndex == headerAlign) free = false;
+			if (DateAlign.SelectedIndex == footerAlign) free = false;
+			if (checkBox1.Checked && PageNoAlign.SelectedIndex == DateAlign.SelectedIndex) free = false;
+			if (!free) DateAlign.SelectedIndex = dateAlign;
 			dateAlign = DateAlign.SelectedIndex;
         }
 
