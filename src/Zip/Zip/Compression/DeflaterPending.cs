@@ -4,7 +4,7 @@ namespace EVRILIX.Zip.Zip.Compression {
 	/// Pending buffer with a fixed capacity of 65536 (2^16).
 	/// </summary>
 	public class DeflaterPending : PendingBuffer {
-		public DeflaterPending() : base(65536) {
+		public DeflaterPending() : base(DeflaterConstants.PENDING_BUF_SIZE) {
 		}
 	}
 }
