@@ -43,8 +43,7 @@ namespace EVRILIX.Globalization {
             // This also clamps the year to 1200..1500, so results outside that range are pinned to
             // it.
             ValidatePersianDate(ref Y, ref M, ref D);
-            DateTime result = FromPersianDate(Y, M, D);
-            return result;
+            return FromPersianDate(Y, M, D);
         }
 
         public override DateTime AddYears(DateTime time, int Years) {
@@ -52,8 +51,7 @@ namespace EVRILIX.Globalization {
             PersianDateDetail(time, out Y, out M, out D, out wd);
             Y += Years;
             ValidatePersianDate(ref Y, ref M, ref D);
-            DateTime result = FromPersianDate(Y, M, D);
-            return result;
+            return FromPersianDate(Y, M, D);
         }
 
         public override int GetDayOfMonth(DateTime time) {
@@ -100,10 +98,10 @@ namespace EVRILIX.Globalization {
                     return (29);
                 }
 
-                throw new ArgumentOutOfRangeException("month", string.Format("Invalid month no"));
+                throw new ArgumentOutOfRangeException("month", "Invalid month no");
             }
 
-            throw new ArgumentOutOfRangeException("year", string.Format("Invalid Shamsi year"));
+            throw new ArgumentOutOfRangeException("year", "Invalid Shamsi year");
         }
 
         public override int GetDaysInMonth(int year, int month, int era) => GetDaysInMonth(year, month);
@@ -117,7 +115,7 @@ namespace EVRILIX.Globalization {
                 return (365);
             }
 
-            throw new ArgumentOutOfRangeException("year", string.Format("Invalid Shamsi year"));
+            throw new ArgumentOutOfRangeException("year", "Invalid Shamsi year");
         }
 
         public override int GetEra(DateTime time) => 1;
@@ -133,7 +131,7 @@ namespace EVRILIX.Globalization {
                 return (12);
             }
 
-            throw new ArgumentOutOfRangeException("year", string.Format("Invalid Shamsi year"));
+            throw new ArgumentOutOfRangeException("year", "Invalid Shamsi year");
         }
 
         public override int GetMonthsInYear(int year, int era) => GetMonthsInYear(year);
@@ -153,7 +151,7 @@ namespace EVRILIX.Globalization {
                 return false;
             }
 
-            throw new ArgumentOutOfRangeException("year", string.Format("Invalid Shamsi year"));
+            throw new ArgumentOutOfRangeException("year", "Invalid Shamsi year");
         }
 
         public override bool IsLeapDay(int year, int month, int day, int era) => IsLeapDay(year, month, day);
@@ -167,7 +165,7 @@ namespace EVRILIX.Globalization {
                 return false;
             }
 
-            throw new ArgumentOutOfRangeException("year", string.Format("Invalid Shamsi year"));
+            throw new ArgumentOutOfRangeException("year", "Invalid Shamsi year");
         }
 
         public override bool IsLeapMonth(int year, int month, int era) => IsLeapMonth(year, month);
@@ -181,7 +179,7 @@ namespace EVRILIX.Globalization {
                 return ((cycleYear % 4 == 0) && (cycleYear != 32));
             }
 
-            throw new ArgumentOutOfRangeException("year", string.Format("Invalid Shamsi year"));
+            throw new ArgumentOutOfRangeException("year", "Invalid Shamsi year");
         }
 
         public override bool IsLeapYear(int year, int era) => IsLeapYear(year);
@@ -354,7 +352,7 @@ namespace EVRILIX.Globalization {
                 return DateTime.FromOADate(q);
             }
 
-            throw new ArgumentOutOfRangeException("DateTime", string.Format("Invalid Shamsi Date"));
+            throw new ArgumentOutOfRangeException("DateTime", "Invalid Shamsi Date");
         }
 
         public bool IsValidPersianDate(long Y, long M, long D) {
