@@ -27,7 +27,7 @@ namespace EVRILIX.Data
         DataView dataView;
         DataGridTableStyle tableStyle;
         DataGridCellCollection headerCell;
-        float headeHeight;
+        float headerHeight;
         DataGridCellCollection dcc;
         /// <summary>
         /// Index of the next data row to print; it carries over from one page to the next.
@@ -141,21 +141,21 @@ namespace EVRILIX.Data
                 dcc = new DataGridCellCollection();
                 SetColumnWidth(e.MarginBounds.Width);
 
-                headeHeight = CreateHeaderCells(e.Graphics, e.MarginBounds.X, e.MarginBounds.Y);
+                headerHeight = CreateHeaderCells(e.Graphics, e.MarginBounds.X, e.MarginBounds.Y);
                 row = 0;
 
                 if (printDialog.NeedPageCounting())
                 {
                     // The page total is measured over the space left below the header, the same
                     // area the rows use.
-                    printDialog.TotalPageNo = PageCount(e.Graphics, e.MarginBounds.X, e.MarginBounds.Y + headeHeight, e.MarginBounds.Height - headeHeight);
+                    printDialog.TotalPageNo = PageCount(e.Graphics, e.MarginBounds.X, e.MarginBounds.Y + headerHeight, e.MarginBounds.Height - headerHeight);
                 }
                 Initialize = true;
             }
 
             // The header cells are drawn again on every page.
             DrawCells(e.Graphics, headerCell);
-            row = CreateDataGridCell(e.Graphics, e.MarginBounds.X, e.MarginBounds.Y + headeHeight, e.MarginBounds.Height - headeHeight, row);
+            row = CreateDataGridCell(e.Graphics, e.MarginBounds.X, e.MarginBounds.Y + headerHeight, e.MarginBounds.Height - headerHeight, row);
             DrawCells(e.Graphics, dcc);
 
             // When this is false, the job ends once the last row has been placed.
