@@ -767,8 +767,7 @@ namespace EVRILIX.Windows.Controls
 				lblMonth.Width += CellWidth;
 			}
 
-			int i = 0;
-			for (; i < 7; i++)
+			for (int i = 0; i < 7; i++)
 			{
 				// Column 0 of the day names is placed at the right edge, to match the
 				// right-to-left cell columns.
@@ -776,8 +775,7 @@ namespace EVRILIX.Windows.Controls
 				WeekDay[i].Top = pnlTitle.Height;
 			}
 
-			i = 0;
-			for (; i < 6; i++)
+			for (int i = 0; i < 6; i++)
 			{
 				WeekNumbers[i].Left = 7 * CellWidth + 2;
 				// Week number i sits beside grid row i. The extra CellHeight skips the day-name
@@ -968,14 +966,12 @@ namespace EVRILIX.Windows.Controls
 
 		private void SetTitleBackColor()
 		{
-			int i = 0;
-			for (; i < 7; i++)
+			for (int i = 0; i < 7; i++)
 			{
 				WeekDay[i].ForeColor = titleBColor;
 			}
 
-			i = 0;
-			for (; i < 6; i++)
+			for (int i = 0; i < 6; i++)
 			{
 				WeekNumbers[i].ForeColor = titleBColor;
 			}
