@@ -859,7 +859,8 @@ namespace EVRILIX.Windows.Controls
 			long Month = CurrentMonth;
 			long Day;
 			// Cells before firstDayCell show the end of the previous month. For example, with
-			// firstDayCell=3 and previousMonthLength=31, cell 1 is day 30, cell 2 is day 31 and cell 3 is day 1 of the shown month.
+			// firstDayCell=3 and previousMonthLength=31, cell 1 is day 30, cell 2 is day 31 and
+			// cell 3 is day 1 of the shown month.
 			if (index < firstDayCell)
 			{
 				Day = previousMonthLength + index - firstDayCell + 1;
@@ -1002,7 +1003,8 @@ namespace EVRILIX.Windows.Controls
 
 			firstDayCell = PersianDate.MonthFirstDay(CurrentYear, CurrentMonth);
 			// When the month starts on the first weekday, firstDayCell is moved to 8. The top row
-			// then shows the end of the previous month, and the grid always begins with some trailing days.
+			// then shows the end of the previous month, and the grid always begins with some
+			// trailing days.
 			if (firstDayCell == 1)
 			{
 				firstDayCell = 8;
