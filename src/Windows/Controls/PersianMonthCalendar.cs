@@ -739,8 +739,10 @@ namespace EVRILIX.Windows.Controls
 		{
             // Paints straight onto the panel instead of invalidating it, so the bolding updates at
             // once.
-            pnlCal_Paint(this, new PaintEventArgs(pnlCal.CreateGraphics(), 
-                new Rectangle(0, 0, pnlCal.Width, pnlCal.Height)));
+            using (Graphics g = pnlCal.CreateGraphics())
+            {
+                pnlCal_Paint(this, new PaintEventArgs(g, new Rectangle(0, 0, pnlCal.Width, pnlCal.Height)));
+            }
 		}
 
 		private void ArrangeControls()
@@ -1034,10 +1036,7 @@ namespace EVRILIX.Windows.Controls
 				WeekNumbers[i].Text = PersianDate.WeekNo(this.GetDate(1 + i * 7)).ToString();
 			}
 
-			using (Graphics g = pnlCal.CreateGraphics())
-			{
-				pnlCal_Paint(this, new PaintEventArgs(g, new Rectangle(0, 0, pnlCal.Width, pnlCal.Height)));
-			}
+			UpdateBoldedDates();
 		}
 
 		private void startselection(int CellNo)
