@@ -515,18 +515,7 @@ namespace EVRILIX.Data
 
         private void DrawCell(Graphics g, DataGridCell cell)
         {
-            Brush backBrush = new SolidBrush(cell.BackColor);
-            Brush foreBrush = new SolidBrush(cell.ForeColor);
-            Pen borderPen = new Pen(cell.BorderColor);
-            g.FillRectangle(backBrush, cell.rect);
-            g.DrawLine(borderPen, cell.X1, cell.Y1, cell.X2, cell.Y1);
-            g.DrawLine(borderPen, cell.X1, cell.Y2, cell.X2, cell.Y2);
-            g.DrawLine(borderPen, cell.X1, cell.Y1,cell.X1, cell.Y2);
-            g.DrawLine(borderPen, cell.X2, cell.Y1, cell.X2, cell.Y2);
-            g.DrawString(cell.Text, cell.Font, foreBrush, cell.rect, cell.StringFormat);
-            backBrush.Dispose();
-            foreBrush.Dispose();
-            borderPen.Dispose();
+            cell.DrawCell(g);
         }
 
         #endregion
