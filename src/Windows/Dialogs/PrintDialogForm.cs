@@ -611,8 +611,8 @@ namespace EVRILIX.Windows.Dialogs
         {
             get
             {
-                // Read back from headerAlign, which follows the user's radio buttons, as SetParametr
-                // maps it.
+                // Read from headerAlign, which follows the user's radio buttons. Right maps to Near
+                // only while rtl is Yes; otherwise it maps to Far.
                 if (headerAlign == 1) return StringAlignment.Center;
                 return (headerAlign == 0) == (rtl == RightToLeft.Yes) ? StringAlignment.Near : StringAlignment.Far;
             }
@@ -620,7 +620,7 @@ namespace EVRILIX.Windows.Dialogs
             {
                 // Checking a radio button runs the shared handler, which updates headerAlign and
                 // re-runs the clash check. Near selects the right-hand button while rtl is Yes and
-                // the left-hand one otherwise, as SetParametr maps them back.
+                // the left-hand one otherwise, as the getter maps them back.
                 switch (value)
                 {
                     case StringAlignment.Near:
@@ -879,8 +879,6 @@ namespace EVRILIX.Windows.Dialogs
 
         private void SetParametr()
         {
-            StringAlignment a = StringAlignment.Center;
-
             // Cleared on every call so that repeated previews or prints don't pile up entries.
             headerPrint.Clear();
             footerPrint.Clear();
@@ -888,49 +886,12 @@ namespace EVRILIX.Windows.Dialogs
 			//***** Headers ***** 
 			if (txtHeader.Text.Trim().Length > 0) 
 			{
-				// Whitespace-only text adds nothing. Right maps to Near only while rtl is Yes;
-				// otherwise it maps to Far.
-				switch (headerAlign)
-				{
-					case 0:
-						if (rtl == RightToLeft.Yes)
-							a = StringAlignment.Near;
-						else
-							a = StringAlignment.Far;
-						break;
-					case 1:
-						a = StringAlignment.Center;
-						break;
-					case 2:
-						if (rtl == RightToLeft.Yes)
-							a = StringAlignment.Far;
-						else
-							a = StringAlignment.Near;
-						break;
-				}
-                headerPrint.Add(txtHeader.Text, a, HFont, HColor);
+				// Whitespace-only text adds nothing.
+                headerPrint.Add(txtHeader.Text, HeaderAlignment, HFont, HColor);
 			}
 			if (txtFooter.Text.Trim().Length > 0) 
 			{
-				switch (footerAlign)
-				{
-					case 3:
-						if (rtl == RightToLeft.Yes)
-							a = StringAlignment.Near;
-						else
-							a = StringAlignment.Far;
-						break;
-					case 4:
-						a = StringAlignment.Center;
-						break;
-					case 5:
-						if (rtl == RightToLeft.Yes)
-							a = StringAlignment.Far;
-						else
-							a = StringAlignment.Near;
-						break;
-				}
-                footerPrint.Add(txtFooter.Text, a, FFont, FColor);
+                footerPrint.Add(txtFooter.Text, FooterAlignment, FFont, FColor);
 			}
 
 			//***** Page No ***** 
