@@ -877,6 +877,47 @@ namespace EVRILIX.Windows.Dialogs
 			printDialog1.ShowDialog();
         }
 
+        /// <summary>
+        /// Adds a note to the header or footer by slot, 0 to 5, as PageNoAlign and DateAlign number
+        /// them.
+        /// </summary>
+        private void AddNote(string text, int slot)
+        {
+			switch (slot)
+			{
+				case 0:
+					if (rtl == RightToLeft.Yes)
+                        headerPrint.Add(text, StringAlignment.Near, HFont, HColor);
+					else
+                        headerPrint.Add(text, StringAlignment.Far, HFont, HColor);
+					break;
+				case 1:
+                    headerPrint.Add(text, StringAlignment.Center, HFont, HColor);
+					break;
+				case 2:
+					if (rtl == RightToLeft.Yes)
+                        headerPrint.Add(text, StringAlignment.Far, HFont, HColor);
+					else
+                        headerPrint.Add(text, StringAlignment.Near, HFont, HColor);
+					break;
+				case 3:
+					if (rtl == RightToLeft.Yes)
+                        footerPrint.Add(text, StringAlignment.Near, FFont, FColor);
+					else
+                        footerPrint.Add(text, StringAlignment.Far, FFont, FColor);
+					break;
+				case 4:
+                    footerPrint.Add(text, StringAlignment.Center, FFont, FColor);
+					break;
+				case 5:
+					if (rtl == RightToLeft.Yes)
+                        footerPrint.Add(text, StringAlignment.Far, FFont, FColor);
+					else
+                        footerPrint.Add(text, StringAlignment.Near, FFont, FColor);
+					break;
+			}
+        }
+
         private void SetParametr()
         {
             // Cleared on every call so that repeated previews or prints don't pile up entries.
@@ -912,39 +953,7 @@ namespace EVRILIX.Windows.Dialogs
 						Text = "صفحه [#] از [##]";
 						break;
 				}
-				switch (pagenoAlign)
-				{
-					case 0:
-						if (rtl == RightToLeft.Yes)
-                            headerPrint.Add(Text, StringAlignment.Near, HFont, HColor);
-						else
-                            headerPrint.Add(Text, StringAlignment.Far, HFont, HColor);
-						break;
-					case 1:
-                        headerPrint.Add(Text, StringAlignment.Center, HFont, HColor);
-						break;
-					case 2:
-						if (rtl == RightToLeft.Yes)
-                            headerPrint.Add(Text, StringAlignment.Far, HFont, HColor);
-						else
-                            headerPrint.Add(Text, StringAlignment.Near, HFont, HColor);
-						break;
-					case 3:
-						if (rtl == RightToLeft.Yes)
-                            footerPrint.Add(Text, StringAlignment.Near, FFont, FColor);
-						else
-                            footerPrint.Add(Text, StringAlignment.Far, FFont, FColor);
-						break;
-					case 4:
-                        footerPrint.Add(Text, StringAlignment.Center, FFont, FColor);
-						break;
-					case 5:
-						if (rtl == RightToLeft.Yes)
-                            footerPrint.Add(Text, StringAlignment.Far, FFont, FColor);
-						else
-                            footerPrint.Add(Text, StringAlignment.Near, FFont, FColor);
-						break;
-				}
+				AddNote(Text, pagenoAlign);
 			}
 
 			//***** Date ***** 
@@ -955,39 +964,7 @@ namespace EVRILIX.Windows.Dialogs
 				// numbers.
 				int sel = datestyle.SelectedIndex + 1;
 				string Text = "[@" + sel.ToString() + "]";
-				switch (dateAlign)
-				{
-					case 0:
-						if (rtl == RightToLeft.Yes)
-                            headerPrint.Add(Text, StringAlignment.Near, HFont, HColor);
-						else
-                            headerPrint.Add(Text, StringAlignment.Far, HFont, HColor);
-						break;
-					case 1:
-                        headerPrint.Add(Text, StringAlignment.Center, HFont, HColor);
-						break;
-					case 2:
-						if (rtl == RightToLeft.Yes)
-                            headerPrint.Add(Text, StringAlignment.Far, HFont, HColor);
-						else
-                            headerPrint.Add(Text, StringAlignment.Near, HFont, HColor);
-						break;
-					case 3:
-						if (rtl == RightToLeft.Yes)
-                            footerPrint.Add(Text, StringAlignment.Near, FFont, FColor);
-						else
-                            footerPrint.Add(Text, StringAlignment.Far, FFont, FColor);
-						break;
-					case 4:
-                        footerPrint.Add(Text, StringAlignment.Center, FFont, FColor);
-						break;
-					case 5:
-						if (rtl == RightToLeft.Yes)
-                            footerPrint.Add(Text, StringAlignment.Far, FFont, FColor);
-						else
-                            footerPrint.Add(Text, StringAlignment.Near, FFont, FColor);
-						break;
-				}
+				AddNote(Text, dateAlign);
 			}
 
 			// Converts back with the same factor, so 25 becomes 100. The boxes are then refreshed
